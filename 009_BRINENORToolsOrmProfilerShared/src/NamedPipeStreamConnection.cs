@@ -1,0 +1,100 @@
+using System;
+using System.IO.Pipes;
+using BRINENOR.Tools.Algorithmia.GeneralDataStructures.EventArguments;
+
+namespace BRINENOR.Tools.OrmProfiler.Shared
+{
+	/// <summary>
+	/// A namedpipestream based stream. Encapsulates the async reads. Per connection made there'll be one instance of this class, used by the server as well as the client
+	/// </summary>
+	public class NamedPipeStreamConnection : NamedPipeStreamBase
+	{
+		#region Class Member Declarations
+		private readonly object _instanceLock;
+		private PipeStream _stream;
+		#endregion
+
+
+		/// <summary>
+		/// Constructor which accepts the connected pipe as well as the name of the pipe
+		/// </summary>
+		/// <param name="stream">A connected pipe. The connection has to be made earlier, this class won't do anything.</param>
+		/// <param name="pipeName">The name of the pipe, for inquiring purposes.</param>
+		public NamedPipeStreamConnection(PipeStream stream, string pipeName) : base(pipeName)
+		{
+			_instanceLock = new object();
+			_stream = stream;
+			
+			// start an async read.
+			byte[] buffer = new byte[BUFFER_LENGTH];
+			_stream.BeginRead(buffer, 0, BUFFER_LENGTH, new AsyncCallback(this.EndRead), buffer);
+		}
+
+
+		/// <summary>
+		/// Finalizer, present as backup disposal
+		/// </summary>
+		~NamedPipeStreamConnection()
+		{
+			Dispose(false);
+		}
+
+
+		/// <summary>
+		/// Disconnected the content of this pipe instance.
+		/// </summary>
+		public override void Disconnect()
+		{
+			lock(_instanceLock)
+			{
+				base.Disconnect();
+				_stream.Close();
+			}
+		}
+
+
+		#region Class Property Definitions
+		/// <summary>
+		/// Gets a value indicating whether this instance is connected.
+		/// </summary>
+		/// <value><c>true</c> if this instance is connected; otherwise, <c>false</c>.</value>
+		public bool IsConnected
+		{
+			get
+			{
+				return _stream.IsConnected;
+			}
+		}
+		#endregion
+
+		#region Private methods
+		/// <summary>
+		/// Used to handle the async read callback.
+		/// </summary>
+		/// <param name="result">The result object from the async read</param>
+		private void EndRead(IAsyncResult result)
+		{
+			int i = _stream.EndRead(result);
+			byte[] buffer = (byte[])result.AsyncState;
+
+			// be sure the message is *all* read. If the length read is the suppplied length, the message is bigger than that. We don't support that in
+			// .net as it's hard to read without using platform invokes.
+			// copy the buffer to a new array.
+			if(i > 0)
+			{
+				var readData = new byte[i];
+				Array.Copy(buffer, 0, readData, 0, i);
+				OnMessageReceived(new ContainerEventArgs<byte[]>(readData));
+			}
+
+			lock(_instanceLock)
+			{
+				if(_stream.IsConnected)
+				{
+					_stream.BeginRead(buffer, 0, BUFFER_LENGTH, new AsyncCallback(this.EndRead), buffer);
+				}
+			}
+		}
+		#endregion
+	}
+}
