@@ -53,7 +53,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Cli.Shared
 			}
 			// A snapshot that was stopped but not saved (empty, or filtered to empty) is kept and
 			// recorded into again on the next Start.
-			if (_snapshot.State == SnapshotState.Started)
+			if (_snapshot.State == SnapshotState.Recording)
 			{
 				message = "A profiling session is already running.";
 				return false;
@@ -106,7 +106,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Cli.Shared
 		{
 			// A snapshot that has been created but never recorded into also reaches the checks
 			// below.
-			if(_snapshot == null || _snapshot.State == SnapshotState.Stopped)
+			if(_snapshot == null || _snapshot.State == SnapshotState.Idle)
 			{
 				message = "There's no profiling session running.";
 				return false;

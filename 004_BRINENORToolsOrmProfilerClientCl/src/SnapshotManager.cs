@@ -109,7 +109,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Cli.Shared
 												FilterOnCommandTypeEnabled = true,
 												FilterOnCommandTypeArgument = System.Data.CommandType.Text,
 												FilterOnDbTypeEnabled = true,
-												FilterOnDbTypeArguments = new System.Collections.Generic.HashSet<DatabaseType>() { DatabaseType.MsSql2000, DatabaseType.MsSql2012 }
+												FilterOnDbTypeArguments = new System.Collections.Generic.HashSet<DatabaseType>() { DatabaseType.SQLServer, DatabaseType.SQLServerCe }
 											};
 			try
 			{

@@ -294,7 +294,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core
 			QueryPlanRetrieverBase commandToUse = null;
 			switch(typeOfDatabase)
 			{
-				case DatabaseType.MySql:
+				case DatabaseType.MySQL:
 					commandToUse = new MySQLQueryPlanRetriever(executedCommand);
 					break;
 				case DatabaseType.Oracle:
@@ -306,7 +306,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core
 				case DatabaseType.SQLite:
 					commandToUse = new SQLiteQueryPlanRetriever(executedCommand);
 					break;
-				case DatabaseType.SqlServer:
+				case DatabaseType.SQLServer:
 					commandToUse = new SqlServerQueryPlanRetriever(executedCommand);
 					break;
 			}
@@ -438,17 +438,17 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core
 			_invariantFactoryNamesPerDbType.Add(DatabaseType.DB2, new List<string>() { "IBM.Data.DB2", "DDTek.DB2" });
 			_invariantFactoryNamesPerDbType.Add(DatabaseType.Firebird, new List<string>() { "FirebirdSql.Data.FirebirdClient" });
 			_invariantFactoryNamesPerDbType.Add(DatabaseType.Informix, new List<string>() { "IBM.Data.Informix" });
-			_invariantFactoryNamesPerDbType.Add(DatabaseType.MySql, new List<string>() { "MySql.Data.MySqlClient", "Devart.Data.MySql", "CoreLab.MySql" });
+			_invariantFactoryNamesPerDbType.Add(DatabaseType.MySQL, new List<string>() { "MySql.Data.MySqlClient", "Devart.Data.MySql", "CoreLab.MySql" });
 			_invariantFactoryNamesPerDbType.Add(DatabaseType.Odbc, new List<string>() { "System.Data.Odbc" });
-			_invariantFactoryNamesPerDbType.Add(DatabaseType.OleDb, new List<string>() { "System.Data.OleDb" });
+			_invariantFactoryNamesPerDbType.Add(DatabaseType.OleDB, new List<string>() { "System.Data.OleDb" });
 			_invariantFactoryNamesPerDbType.Add(DatabaseType.Oracle, new List<string>() { "Oracle.ManagedDataAccess.Client", "Oracle.DataAccess.Client", "System.Data.OracleClient", "DDTek.Oracle",
 																						   "Devart.Data.Oracle" });
 			_invariantFactoryNamesPerDbType.Add(DatabaseType.PostgreSql, new List<string>() { "Npgsql", "Devart.Data.PostgreSql" });
 			_invariantFactoryNamesPerDbType.Add(DatabaseType.SQLite, new List<string>() { "System.Data.SQLite", "Devart.Data.SQLite" });
-			_invariantFactoryNamesPerDbType.Add(DatabaseType.SqlServer, new List<string>() { "System.Data.OleDb", "System.Data.SqlClient", "DDTek.SQLServer", "Devart.Data.SqlServer" });
-			_invariantFactoryNamesPerDbType.Add(DatabaseType.SqlServerCE, new List<string>() { "System.Data.SqlServerCe", "System.Data.SqlServerCe.3.5", "System.Data.SqlServerCe.4.0" });
-			_invariantFactoryNamesPerDbType.Add(DatabaseType.SQLAnywhere, new List<string>() { "iAnywhere.Data.SQLAnywhere" });
-			_invariantFactoryNamesPerDbType.Add(DatabaseType.Sybase, new List<string>() { "Sybase.Data.AseClient", "DDTek.Sybase" });
+			_invariantFactoryNamesPerDbType.Add(DatabaseType.SQLServer, new List<string>() { "System.Data.OleDb", "System.Data.SqlClient", "DDTek.SQLServer", "Devart.Data.SqlServer" });
+			_invariantFactoryNamesPerDbType.Add(DatabaseType.SQLServerCe, new List<string>() { "System.Data.SqlServerCe", "System.Data.SqlServerCe.3.5", "System.Data.SqlServerCe.4.0" });
+			_invariantFactoryNamesPerDbType.Add(DatabaseType.SybaseASA, new List<string>() { "iAnywhere.Data.SQLAnywhere" });
+			_invariantFactoryNamesPerDbType.Add(DatabaseType.SybaseASE, new List<string>() { "Sybase.Data.AseClient", "DDTek.Sybase" });
 			_invariantFactoryNamesPerDbType.Add(DatabaseType.VistaDB, new List<string>() { "System.Data.VistaDB" });
 		}
 

@@ -224,7 +224,7 @@ namespace BRINENOR.Tools.OrmProfiler.Shared
 				var method = frame.GetMethod();
 				if ((method != null) && (method.DeclaringType != null)
 				    && (method.DeclaringType.Namespace != null) &&
-				    !method.DeclaringType.Namespace.StartsWith("SD.Tools.OrmProfiler"))
+				    !method.DeclaringType.Namespace.StartsWith("BRINENOR.Tools.OrmProfiler"))
 				{
 					// example code might be placed inside mscorlib
 					this.Add(new CallStackFrame(frame));

@@ -135,7 +135,7 @@ namespace BRINENOR.Tools.OrmProfiler.Shared
 		/// <param name="toCheck">The value to check.</param>
 		/// <param name="toSetAsMinimumOnSmaller">The value to set as minimum on smaller.</param>
 		/// <returns>The minimum value, or null if both args are null</returns>
-		public static DateTime? DetermineMinValue(DateTime? toCheck, DateTime? toSetAsMinimumOnSmaller)
+		public static DateTime? DetermineMinValue(this DateTime? toCheck, DateTime? toSetAsMinimumOnSmaller)
 		{
 			if(toCheck.HasValue)
 			{

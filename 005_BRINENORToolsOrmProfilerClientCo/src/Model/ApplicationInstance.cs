@@ -56,12 +56,12 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Model
 				case MessageType.CommandExecutionStarted:
 				case MessageType.ConnectionClosed:
 				case MessageType.ConnectionOpened: 
-				case MessageType.ConnectionToClose: 
+				case MessageType.ConnectionDisposed: 
 				case MessageType.DataReaderReadEnded:
 				case MessageType.DataReaderReadStarted:
-				case MessageType.ExceptionReport:
-				case MessageType.TransactionCommitted: 
-				case MessageType.TransactionRolledBack: 
+				case MessageType.ExceptionCaught:
+				case MessageType.TransactionEnded: 
+				case MessageType.ConnectionEnlistedInDtcTransaction: 
 				case MessageType.TransactionStarted: 
 					// A connection is created on the first message naming it, so messages for an
 					// unknown connection still get recorded.

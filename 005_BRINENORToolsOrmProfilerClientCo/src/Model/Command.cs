@@ -162,7 +162,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Model
 				case MessageType.DataReaderReadStarted:
 					HandleDataReaderReadStartedMessage(message as DataReaderReadStartedMessage);
 					break;
-				case MessageType.ExceptionReport:
+				case MessageType.ExceptionCaught:
 					HandleException(message as ExceptionCaughtMessage);
 					break;
 			}

@@ -283,17 +283,17 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Model
 		internal void ProcessMessage(ProfilerMessage message)
 		{
 			var messageType = message.TypeOfMessage;
-			// Connected is also handled by the switch below, where it falls into the default
+			// ConnectionOpened is also handled by the switch below, where it falls into the default
 			// branch and is routed to its usage period as well. This block only copies
 			// connection-wide data first.
-			if(messageType == MessageType.Connected)
+			if(messageType == MessageType.ConnectionOpened)
 			{
 				this.TypeOfDatabase = message.TypeOfDatabase;
 				this.SequenceId = message.SequenceId;
 			}
 			switch(messageType)
 			{
-				case MessageType.Disposed:
+				case MessageType.ConnectionDisposed:
 					// A Disposed message only marks the connection and keeps the call trace of the
 					// latest dispose. It never creates a usage period.
 					this.IsDisposed = true;

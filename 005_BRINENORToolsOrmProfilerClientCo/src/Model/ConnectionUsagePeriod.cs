@@ -239,17 +239,17 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Model
 		{
 			switch(message.TypeOfMessage)
 			{
-				case MessageType.ConnectionCloseMessage:
+				case MessageType.ConnectionClosed:
 					HandleConnectionClosedMessage(message as ConnectionClosedMessage);
 					break;
-				case MessageType.ConnectionOpenMessage:
+				case MessageType.ConnectionOpened:
 					HandleConnectionOpenedMessage(message as ConnectionOpenedMessage);
 					break;
 				
-				case MessageType.CommandConcludedMessage:
-				case MessageType.CommandCreatedMessage:
-				case MessageType.CommandExecuteMessage:
-				case MessageType.DataConsumptionConcludedMessage:
+				case MessageType.CommandExecutionEnded:
+				case MessageType.DataReaderReadStarted:
+				case MessageType.CommandExecutionStarted:
+				case MessageType.DataReaderReadEnded:
 					// A message of one of these types that does not implement ICommandMessage, or
 					// that carries an empty command id, is ignored because AddCommand returns
 					// null. The null-conditional call is not used here, so a message whose cast
@@ -259,13 +259,13 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Model
 						.ProcessMessage(message);
 					break;
 
-				case MessageType.TransactionConcludedMessage:
-				case MessageType.TransactionCreatedMessage:
+				case MessageType.TransactionEnded:
+				case MessageType.TransactionStarted:
 					AddTransaction(message as ITransactionMessage)
 						.ProcessMessage(message);
 					break;
 
-				case MessageType.ExceptionCaughtMessage:
+				case MessageType.ExceptionCaught:
 					HandleException(message as ExceptionCaughtMessage);
 					break;
 			}

@@ -31,7 +31,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.QueryPlanRetrievers
 			// Stored procedure executions are excluded because EXPLAIN is prefixed to the command
 			// text, which for a procedure call is only its name.
 			return base.CanObtainPlanStatsForQuery() 
-					&& this.ExecutedCommand.ExecutionType!=CommandExecutionType.StoredProcedure;
+					&& this.ExecutedCommand.TypeOfCommand!=System.Data.CommandType.StoredProcedure;
 		}
 
 		/// <summary>

@@ -15,7 +15,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.QueryPlanRetrievers
 		/// </summary>
 		/// <param name="executedCommand"></param>
 		public PostgreSqlQueryPlanRetriever(Command executedCommand)
-			: base(DatabaseType.PostgreSQL, executedCommand)
+			: base(DatabaseType.PostgreSql, executedCommand)
 		{
 		}
 

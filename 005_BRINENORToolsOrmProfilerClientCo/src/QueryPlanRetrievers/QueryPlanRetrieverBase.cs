@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using BRINENOR.Tools.OrmProfiler.Client.Core.Model;
-using BRINENOR.Tools.OrmProfiler.Client.Core.QueryParser;
 using BRINENOR.Tools.OrmProfiler.Shared;
 
 namespace BRINENOR.Tools.OrmProfiler.Client.Core.QueryPlanRetrievers

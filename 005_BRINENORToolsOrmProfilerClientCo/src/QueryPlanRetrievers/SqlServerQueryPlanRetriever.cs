@@ -18,7 +18,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.QueryPlanRetrievers
 		/// </summary>
 		/// <param name="executedCommand">The executed command.</param>
 		public SqlServerQueryPlanRetriever(Command executedCommand) 
-			: base(DatabaseType.SqlServer, executedCommand)
+			: base(DatabaseType.SQLServer, executedCommand)
 		{
 		}
 		#endregion
