@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 namespace BRINENOR.Tools.OrmProfiler.Client.Cli
 {
 	/// <summary>
@@ -56,19 +57,35 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Cli
             }            
         }
         /// <summary>
-        /// Matches on process name alone, so the first process with this name is returned,
+        /// Matches on process name, so the first process with this name is returned,
         /// whichever one started it.
         /// </summary>
         private static Process FindServiceProcess()
         {
             foreach (var p in Process.GetProcesses("."))
             {
-                if (p.ProcessName == "CliOrmProfilerService")
+                if (p.ProcessName == "CliOrmProfilerService" || IsServiceProcessRunByMono(p))
                 {
                     return p;
                 }
             }
             return null;
+        }
+        /// <summary>
+        /// Under Mono every managed process is named after the runtime (mono-sgen), so the service
+        /// is recognized by the program named on its command line.
+        /// </summary>
+        private static bool IsServiceProcessRunByMono(Process p)
+        {
+            try
+            {
+                return p.ProcessName.StartsWith("mono") &&
+                       File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("CliOrmProfilerService.exe");
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
 	}
 }

@@ -19,7 +19,21 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Cli
                 ChannelFactory<IContract> factory = new ChannelFactory<IContract>("CliOrmProfilerService");
                 var proxy = factory.CreateChannel();
                 string errorMsg;
-                bool started = proxy.Start(settingsFile, destinationFolder, stopPeriod, out errorMsg);
+                bool started;
+                // A service process that was just started may not listen yet: try again for a while.
+                for (int attempt = 1; ; attempt++)
+                {
+                    try
+                    {
+                        started = proxy.Start(settingsFile, destinationFolder, stopPeriod, out errorMsg);
+                        break;
+                    }
+                    catch (EndpointNotFoundException) when (attempt < 50)
+                    {
+                        System.Threading.Thread.Sleep(200);
+                        proxy = factory.CreateChannel();
+                    }
+                }
                 // The factory is closed only on success; when an exception is thrown it is left
                 // open.
                 factory.Close();

@@ -12,9 +12,15 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Cli.Service
             {
                 sh.Open();
             }
-            // Block until the operator types exit, in any letter case.
-            while(System.Console.ReadLine().ToLowerInvariant()!="exit")
+            // Block until the operator types exit, in any letter case. Without a console to read
+            // from (started in the background), block until the process is ended.
+            string line;
+            while((line = System.Console.ReadLine()) == null || line.ToLowerInvariant()!="exit")
             {
+                if(line == null)
+                {
+                    System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+                }
             }
             // Close only an opened host; other states are left as they are.
             if(sh.State == CommunicationState.Opened)
