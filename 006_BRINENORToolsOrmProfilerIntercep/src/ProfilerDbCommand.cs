@@ -79,7 +79,7 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
 				// Each execution gets a fresh Id, so start, end and exception messages for one run
 				// all share the same id.
 				Id = Guid.NewGuid();
-				_reporter.ReportCommandExecutionStarted(this, CommandExecutionType.NonQuery);
+				_reporter.ReportCommandExecutionStarted(this, CommandExecutionType.ExecuteNonQuery);
 				Stopwatch sw = new Stopwatch();
 				sw.Start();
 				int toReturn = _wrappedCommand.ExecuteNonQuery();
@@ -107,7 +107,7 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
 			try
 			{
 				Id = Guid.NewGuid();
-				_reporter.ReportCommandExecutionStarted(this, CommandExecutionType.Scalar);
+				_reporter.ReportCommandExecutionStarted(this, CommandExecutionType.ExecuteScalar);
 				Stopwatch sw = new Stopwatch();
 				sw.Start();
 				object toReturn = _wrappedCommand.ExecuteScalar();
@@ -185,7 +185,7 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
 			{
 				Id = Guid.NewGuid();
 				Stopwatch sw = new Stopwatch();
-				_reporter.ReportCommandExecutionStarted(this, CommandExecutionType.Reader);
+				_reporter.ReportCommandExecutionStarted(this, CommandExecutionType.ExecuteReader);
 				sw.Start();
 				DbDataReader toReturn = _wrappedCommand.ExecuteReader(behavior);
 				sw.Stop();

@@ -12,6 +12,7 @@ namespace BRINENOR.Tools.OrmProfiler.Shared
 		#region Class Member Declarations
 		private readonly object _instanceLock;
 		private PipeStream _stream;
+		private byte[] _pending = new byte[0];
 		#endregion
 
 
@@ -77,19 +78,29 @@ namespace BRINENOR.Tools.OrmProfiler.Shared
 			int i = _stream.EndRead(result);
 			byte[] buffer = (byte[])result.AsyncState;
 
-			// be sure the message is *all* read. If the length read is the suppplied length, the message is bigger than that. We don't support that in
-			// .net as it's hard to read without using platform invokes.
-			// copy the buffer to a new array.
+			// the pipe is a byte stream: each message comes as [4-byte length][message], and a read can hold part of one
+			// or several. The bytes of an incomplete message wait in _pending for the next read.
 			if(i > 0)
 			{
-				var readData = new byte[i];
-				Array.Copy(buffer, 0, readData, 0, i);
-				OnMessageReceived(new ContainerEventArgs<byte[]>(readData));
+				var readData = new byte[_pending.Length + i];
+				Array.Copy(_pending, readData, _pending.Length);
+				Array.Copy(buffer, 0, readData, _pending.Length, i);
+				int start = 0;
+				while((readData.Length - start >= 4) && (readData.Length - start - 4 >= BitConverter.ToInt32(readData, start)))
+				{
+					var message = new byte[BitConverter.ToInt32(readData, start)];
+					Array.Copy(readData, start + 4, message, 0, message.Length);
+					start += 4 + message.Length;
+					OnMessageReceived(new ContainerEventArgs<byte[]>(message));
+				}
+				_pending = new byte[readData.Length - start];
+				Array.Copy(readData, start, _pending, 0, _pending.Length);
 			}
 
 			lock(_instanceLock)
 			{
-				if(_stream.IsConnected)
+				// a read of 0 bytes is the end of the stream: the client went away (Mono still says IsConnected then)
+				if((i > 0) && _stream.IsConnected)
 				{
 					_stream.BeginRead(buffer, 0, BUFFER_LENGTH, new AsyncCallback(this.EndRead), buffer);
 				}

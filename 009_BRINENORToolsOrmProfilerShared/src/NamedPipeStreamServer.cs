@@ -13,7 +13,6 @@ namespace BRINENOR.Tools.OrmProfiler.Shared
 		#region Class Member Declarations
 		private List<NamedPipeStreamConnection> _connections;
 		private object _connectionsSemaphore;
-		private PipeSecurity _pipeSecurity;
 		#endregion
 
 
@@ -26,19 +25,8 @@ namespace BRINENOR.Tools.OrmProfiler.Shared
 			_connectionsSemaphore = new object();
 			_connections = new List<NamedPipeStreamConnection>();
 
-			// instantiate a securityinstance first, from a dummy server instance
-			using(var server = new NamedPipeServerStream("seedPipe", PipeDirection.InOut, 1, PipeTransmissionMode.Message,
-													  PipeOptions.None, 1000, 1000))
-			{
-				_pipeSecurity = server.GetAccessControl();
-			}
-
-			// add 'everyone' to the pipe.
-			var everyoneSid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
-			_pipeSecurity.AddAccessRule(new PipeAccessRule(everyoneSid, PipeAccessRights.ReadWrite, System.Security.AccessControl.AccessControlType.Allow));
-
-			// start at least 1 async connection call. This is done with the passing of the security instance to the NamedPipeServerStream ctor, which is the most common
-			// of the ctors.
+			// start at least 1 async connection call. Mono supports neither message mode nor pipe security, so the pipe is a
+			// byte-mode pipe with default security, and NamedPipeStreamConnection reassembles the length-prefixed messages.
 			NamedPipeServerStream pipeStream = CreateNamedPipeServerStream();
 			pipeStream.BeginWaitForConnection(new AsyncCallback(this.ClientConnected), pipeStream);
 		}
@@ -116,10 +104,9 @@ namespace BRINENOR.Tools.OrmProfiler.Shared
 			return new NamedPipeServerStream(
 				this.PipeName, PipeDirection.InOut,
 				NamedPipeServerStream.MaxAllowedServerInstances,
-				PipeTransmissionMode.Message,
+				PipeTransmissionMode.Byte,
 				PipeOptions.Asynchronous, 
-				0, 0, 
-				this._pipeSecurity);
+				0, 0);
 		}
 
 
