@@ -36,7 +36,7 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
 				public class {0}ProfilerDbProviderFactory : ProfilerDbProviderFactory<{1}>
 				{{
 					public static readonly {0}ProfilerDbProviderFactory Instance;
-					internal static readonly ProfilerReporter Reporter;
+					public static readonly ProfilerReporter Reporter;
 					static {0}ProfilerDbProviderFactory()
 					{{
 						{0}ProfilerDbProviderFactory.Instance = new {0}ProfilerDbProviderFactory();

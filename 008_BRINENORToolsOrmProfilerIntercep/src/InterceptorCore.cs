@@ -524,7 +524,7 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
 			var allowProvidersToOverwiteCommandTimeout = true;
 			// For these two database types a CommandTimeout set on the wrapper is dropped rather
 			// than forwarded.
-			if(dbType == DatabaseType.FirebirdClassic || dbType == DatabaseType.PostgreSql)
+			if(dbType == DatabaseType.Firebird || dbType == DatabaseType.PostgreSql)
 			{
 				// both the native PG client and the ClassicADO client don't support the command timeout property
 				// so tell the profiler props not to support it

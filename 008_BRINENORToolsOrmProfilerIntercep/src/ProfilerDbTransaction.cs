@@ -79,7 +79,7 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
 			{
 				_wrappedTransaction.Rollback();
 				_stopwatch.Stop();
-				_reporter.ReportTransactionEnded(this, TransactionEndAction.Abort, _stopwatch.Elapsed.TotalMilliseconds);
+				_reporter.ReportTransactionEnded(this, TransactionEndAction.Rollback, _stopwatch.Elapsed.TotalMilliseconds);
 			}
 			catch(Exception ex)
 			{
