@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using BRINENOR.Tools.BCLExtensions.CollectionRelated;
+using BRINENOR.Tools.BCLExtensions.CollectionsRelated;
 using BRINENOR.Tools.OrmProfiler.Client.Core.Analysis;
 using BRINENOR.Tools.OrmProfiler.Client.Core.Model;
 using BRINENOR.Tools.OrmProfiler.Client.Core.QueryPlanRetrievers;

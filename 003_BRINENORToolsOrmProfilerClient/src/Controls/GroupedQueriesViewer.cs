@@ -6,7 +6,7 @@ using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using BRINENOR.Tools.Algorithmia.GeneralDataStructures.EventArguments;
-using BRINENOR.Tools.BCLExtensions.CollectionRelated;
+using BRINENOR.Tools.BCLExtensions.CollectionsRelated;
 using BRINENOR.Tools.BCLExtensions.SystemRelated;
 using BRINENOR.Tools.OrmProfiler.Client.Classes;
 using BRINENOR.Tools.OrmProfiler.Client.Core.Model;

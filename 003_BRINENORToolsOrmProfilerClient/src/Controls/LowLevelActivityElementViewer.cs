@@ -42,7 +42,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Controls {
 		/// <param name="commandId">The command id.</param>
 		public void SelectCommand(Guid commandId) {
 		    int commandArrayIndex = -1;
-            // Only CommandActionStart rows are in the map, so this focuses the row where the
+            // Only CommandExecution rows are in the map, so this focuses the row where the
             // command starts.
             if(_indexPerCommandId.TryGetValue(commandId, out commandArrayIndex))
             {
@@ -91,7 +91,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Controls {
             for(int i = 0; i < elementList.Count; i++)
             {
                 // An ElementId seen twice keeps its last index.
-                if(elementList[i].ElementTypeAsInt == (int)LowLevelElementType.CommandActionStart)
+                if(elementList[i].ElementTypeAsInt == (int)LowLevelElementType.CommandExecution)
                 {
                     // found it, add to map
                     _indexPerCommandId[elementList[i].ElementId] = i;
@@ -122,24 +122,25 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Controls {
 				    object targetNodeInstance = null;
 				    var targetNodeType = TreeNodeType.Command;
 					switch((LowLevelElementType)selectedRow.ElementTypeAsInt) {
-						case LowLevelElementType.TransactionBegin:
-						case LowLevelElementType.TransactionCommit:
-						case LowLevelElementType.TransactionRollback:
+						case LowLevelElementType.BeginTransaction:
+						case LowLevelElementType.CommitTransaction:
+						case LowLevelElementType.RollbackTransaction:
 							targetNodeInstance = _informationGatherer.GetTransaction(selectedRow.ElementId);
 							targetNodeType = TreeNodeType.TransactionBegin;
 							break;
-						case LowLevelElementType.CommandActionStart:
-						case LowLevelElementType.CommandActionEnd:
+						case LowLevelElementType.CommandExecution:
+						case LowLevelElementType.DataRead:
+						case LowLevelElementType.ExceptionCaught:
 							targetNodeInstance = _informationGatherer.GetCommand(selectedRow.ElementId);
 							targetNodeType = TreeNodeType.Command;
 							break;
-						case LowLevelElementType.ConnectionOwnershipStart:
-						case LowLevelElementType.ConnectionOwnershipEnd:
+						case LowLevelElementType.ConnectionOpen:
+						case LowLevelElementType.ConnectionClose:
 							targetNodeInstance = _informationGatherer.GetUsagePeriod(selectedRow.ElementId);
 							targetNodeType = TreeNodeType.ConnectionOpen;
 							break;
-						case LowLevelElementType.ConnectionOpenStart:
-						case LowLevelElementType.ConnectionOpenEnd:
+						case LowLevelElementType.ConnectionDispose:
+						case LowLevelElementType.ConnectionEnlistedInDtc:
 							targetNodeInstance = _informationGatherer.GetConnection(selectedRow.ElementId);
 							targetNodeType = TreeNodeType.Connection;
 							break;

@@ -110,21 +110,21 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Forms
 			}
 			switch(_selectedFilter.InputKind)
 			{
-				case FilterInputKind.None:
+				case FilterInputKind.Unknown:
 					break;
-				case FilterInputKind.MultiEnum:
+				case FilterInputKind.MultipleEnumValues:
 					_multiEnumGroupBox.Visible = true;
 					FillMultiEnumParameterInput();
 					break;
-				case FilterInputKind.MultiFragment:
+				case FilterInputKind.MultipleTextFragments:
 					_multiFragmentGroupBox.Visible = true;
 					FillMultiFragmentParameterInput();
 					break;
-				case FilterInputKind.SingleEnum:
+				case FilterInputKind.SingleEnumValue:
 					_singleEnumGroupBox.Visible = true;
 					FillSingleEnumParameterInput();
 					break;
-				case FilterInputKind.SingleFragment:
+				case FilterInputKind.SingleTextFragment:
 					_singleFragmentGroup.Visible = true;
 					_singleFragmentTextBox.Text = (string)_selectedFilter.GetFilterInputFunc(_tmpToEdit);
 					break;
@@ -316,8 +316,8 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Forms
 				filterDefinition.SetEnabledFunc(_toEdit, filterDefinition.GetEnabledFunc(_tmpToEdit));
 				switch(filterDefinition.InputKind)
 				{
-					case FilterInputKind.MultiEnum:
-					case FilterInputKind.MultiFragment:
+					case FilterInputKind.MultipleEnumValues:
+					case FilterInputKind.MultipleTextFragments:
 						var enumerableToCopy = filterDefinition.GetFilterInputFunc(_tmpToEdit) as System.Collections.IEnumerable;
 						// Multi kinds are handed over as a sequence of objects whatever their
 						// element type. A null input stays null.

@@ -104,12 +104,12 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Forms
 			// The values are read when this is called, so calling it before Show stores nulls, and
 			// after a Close the stored delegates still point at the closed viewer.
 			return new Dictionary<ProgressCallBack, object> {
-				{ ProgressCallBack.SubTaskProgressInit, SubTaskProgressInitHandler},
-				{ ProgressCallBack.SubTaskProgressTaskCompleted, SubTaskProgressTaskCompletedHandler},
-				{ ProgressCallBack.SubTaskProgressTaskStart, SubTaskProgressTaskStartHandler},
-				{ ProgressCallBack.TaskProgressInit, TaskProgressInitHandler},
-				{ ProgressCallBack.TaskProgressTaskCompleted, TaskProgressTaskCompletedHandler},
-				{ ProgressCallBack.TaskProgressTaskStart, TaskProgressTaskStartHandler}
+				{ ProgressCallBack.SubTaskProgressInitCallBack, SubTaskProgressInitHandler},
+				{ ProgressCallBack.SubTaskProgressTaskCompletedCallBack, SubTaskProgressTaskCompletedHandler},
+				{ ProgressCallBack.SubTaskProgressTaskStartCallBack, SubTaskProgressTaskStartHandler},
+				{ ProgressCallBack.TaskProgressInitCallBack, TaskProgressInitHandler},
+				{ ProgressCallBack.TaskProgressTaskCompletedCallBack, TaskProgressTaskCompletedHandler},
+				{ ProgressCallBack.TaskProgressTaskStartCallBack, TaskProgressTaskStartHandler}
 			};
 		}
 		#endregion
