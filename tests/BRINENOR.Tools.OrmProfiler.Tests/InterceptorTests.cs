@@ -92,8 +92,12 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 			InterceptorCore.EnableMessageSending();
 			var folder = TestUtils.CreateTempFolder();
 			var core = new CliCore();
-			string message;
-			Assert.True(core.Start(null, folder, -1, out message), message);
+			string message = null;
+			// as in the recorder, whose thread has no synchronization context: the listener made here would post each message
+			// to the test runner's context, which runs them in parallel, out of their order
+			var start = new Thread(() => Assert.True(core.Start(null, folder, -1, out message), message));
+			start.Start();
+			start.Join();
 			var probe = new Repository();
 			Listener.GetInstance().StartListening(probe);
 			try
