@@ -51,8 +51,15 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Cli
             
             }
             // Blocks until "stop" is typed, in any letter case; every other line entered is
-            // ignored, even when a timed stop was set.
-            do { } while (Console.ReadLine().ToLowerInvariant() != "stop");
+            // ignored, even when a timed stop was set. Without input left, a timed stop is waited
+            // for, else the end of the input stops.
+            string line;
+            do
+            {
+                line = Console.ReadLine();
+                if (line == null && _stopPeriod != -1)
+                    System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+            } while ((line ?? "stop").ToLowerInvariant() != "stop");
 			StopProfiler(() =>
 			{
 				string errorMsg;
