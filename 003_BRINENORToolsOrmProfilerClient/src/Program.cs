@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using BRINENOR.Tools.OrmProfiler.Client.Core;
 using BRINENOR.Tools.OrmProfiler.Client.Forms;
@@ -21,6 +22,8 @@ namespace BRINENOR.Tools.OrmProfiler.Client
 		{
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
+			// the controller rethrows what fails during filtering and analysis (e.g. analysis without a valid licence): it's shown here.
+			Application.ThreadException += Application_ThreadException;
 
 			var splash = new SplashScreen();
 			splash.Show();
@@ -50,6 +53,18 @@ namespace BRINENOR.Tools.OrmProfiler.Client
 
 			coreState.SaveSettings();
 			coreState.SavePreferences();
+		}
+
+
+		/// <summary>
+		/// Shows an exception that no code caught in the exception viewer; the client keeps running.
+		/// </summary>
+		private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
+		{
+			using(var viewer = new SimpleExceptionViewer(e.Exception, "Exception occurred"))
+			{
+				viewer.ShowDialog(Form.ActiveForm);
+			}
 		}
 	}
 }
