@@ -52,8 +52,9 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 			channel.Send(new ConnectionClosedMessage(1.0) { SequenceId = 4 });
 			channel.Flush();
 			channel.Flush();
+			// 4 comes over a new connection, which the server may read before the end of the first one
 			var sequenceIds = Enumerable.Range(0, 3).Select(i => ((ProfilerMessage)MessageSerializers.DeserializeMessage(Take(received))).SequenceId);
-			Assert.Equal(new long[] { 1, 2, 4 }, sequenceIds.ToArray());
+			Assert.Equal(new long[] { 1, 2, 4 }, sequenceIds.OrderBy(id => id).ToArray());
 		}
 
 		[Theory]

@@ -20,6 +20,7 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 	/// The client's own logic: the recent files list, the time totals and alert filter of the tree lists, and that every form and control
 	/// finds its resources.
 	/// </summary>
+	[Collection("Client windows")]
 	public class ClientTests
 	{
 		[Fact]

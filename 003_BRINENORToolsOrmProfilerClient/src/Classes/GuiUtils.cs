@@ -36,6 +36,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Classes
 
 		/// <summary>
 		/// Opens the file in the application the system associates with it. The line number is for an IDE; the plain association can't use it.
+		/// On Unix the desktop's opener, xdg-open, is asked: Mono's shell execute runs no program for a document there.
 		/// </summary>
 		/// <param name="filename">The file to open.</param>
 		/// <param name="lineNumber">The line to show.</param>
@@ -45,7 +46,8 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Classes
 			{
 				throw new FileNotFoundException("The file doesn't exist on this system.", filename);
 			}
-			Process.Start(new ProcessStartInfo(filename) { UseShellExecute = true });
+			Process.Start((Environment.OSVersion.Platform == PlatformID.Unix) ? new ProcessStartInfo("xdg-open", "\"" + filename + "\"") { UseShellExecute = false }
+																			   : new ProcessStartInfo(filename) { UseShellExecute = true });
 		}
 
 

@@ -63,7 +63,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Controls
             int totalRowsRead = 0;
             bool thereIsDataReadData = false;
 
-            List<Command> commands = gatherer.GetAllCommandsForUsagePeriod(currentCUP, false);
+            List<Command> commands = gatherer.GetAllCommandsForTransaction(_transactionViewed, false);
             numberOfCommands += commands.Count;
             totalDuration += _transactionViewed.ElapsedTimeMS;
 

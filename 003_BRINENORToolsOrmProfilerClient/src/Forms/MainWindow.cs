@@ -55,6 +55,8 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Forms
 			{
 				_suppressTabEvents = true;
 				_mdiTabs.TabPages.Remove(page);
+				// the removal selects a neighbour tab; the child activated on the close keeps its own.
+				_mdiTabs.SelectedTab = _mdiTabs.TabPages.Cast<TabPage>().FirstOrDefault(p => p.Tag == this.ActiveMdiChild) ?? _mdiTabs.SelectedTab;
 				_suppressTabEvents = false;
 			}
 			ManageStatusBar();

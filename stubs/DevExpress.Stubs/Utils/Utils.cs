@@ -101,10 +101,10 @@ namespace DevExpress.Utils
 		/// <summary>Draws the text into the rectangle.</summary>
 		public void DrawString(GraphicsCache cache, string text, Rectangle bounds, Font font, Brush foreBrush, StringFormat format) => cache.Graphics.DrawString(text, font, foreBrush, bounds, format);
 
-		/// <summary>Returns a string format built from the text options.</summary>
+		/// <summary>Returns a string format built from the text options; it measures trailing spaces, so text drawn in pieces keeps its spaces.</summary>
 		public StringFormat GetStringFormat()
 		{
-			var format = new StringFormat();
+			var format = new StringFormat(StringFormatFlags.MeasureTrailingSpaces);
 			if(this.TextOptions.WordWrap != WordWrap.Wrap)
 			{
 				format.FormatFlags |= StringFormatFlags.NoWrap;
@@ -224,10 +224,32 @@ namespace DevExpress.Utils
 			{
 				return;
 			}
+			if(_shownOn != null)
+			{
+				_toolTip.Hide(_shownOn);
+			}
 			_shownOn = control;
 			_shownText = text;
 			_shownObject = shownObject;
-			_toolTip.SetToolTip(control, text ?? string.Empty);
+			// shown at once below the mouse (left of it when it would pass the screen's edge): a tip set while the mouse is already in the
+			// control would wait for it to enter again.
+			if(text != null)
+			{
+				int width = TextRenderer.MeasureText(text, control.Font).Width + 10;
+				int x = (control.PointToScreen(position).X + width > Screen.FromControl(control).Bounds.Right) ? Math.Max(0, position.X - width) : position.X;
+				_toolTip.Show(text, control, x, position.Y + 20, 10000);
+				control.MouseLeave -= this.Control_MouseLeave;
+				control.MouseLeave += this.Control_MouseLeave;
+			}
+		}
+
+		/// <summary>Hides the tip when the mouse leaves the control it is shown on.</summary>
+		private void Control_MouseLeave(object sender, EventArgs e)
+		{
+			_toolTip.Hide((Control)sender);
+			_shownOn = null;
+			_shownText = null;
+			_shownObject = null;
 		}
 
 		/// <summary>Releases the tool tip window.</summary>

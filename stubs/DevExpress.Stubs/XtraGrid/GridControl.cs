@@ -30,6 +30,7 @@ namespace DevExpress.XtraGrid
 		public const int InvalidRowHandle = int.MinValue;
 		private object _dataSource;
 		private BaseView _mainView;
+		private bool _creatingHandle;
 		#endregion
 
 		/// <summary>Creates the grid.</summary>
@@ -134,7 +135,29 @@ namespace DevExpress.XtraGrid
 		protected override void OnCurrentCellChanged(System.EventArgs e)
 		{
 			base.OnCurrentCellChanged(e);
-			(_mainView as GridView)?.SyncFocusedRow();
+			if(!_creatingHandle)
+			{
+				(_mainView as GridView)?.SyncFocusedRow();
+			}
+		}
+
+		/// <summary>Keeps the view's focused row: Mono's grid binds again when its handle is created (first shown) and moves to the first row.</summary>
+		protected override void OnHandleCreated(System.EventArgs e)
+		{
+			var view = _mainView as GridView;
+			_creatingHandle = true;
+			try
+			{
+				base.OnHandleCreated(e);
+			}
+			finally
+			{
+				_creatingHandle = false;
+			}
+			if(view != null)
+			{
+				view.FocusedRowHandle = view.FocusedRowHandle;
+			}
 		}
 
 		/// <summary>Raises the view's DoubleClick.</summary>

@@ -74,7 +74,7 @@ namespace Janus.Windows.UI.CommandBars
 			foreach(UICommand placedCommand in placed)
 			{
 				UICommand command = this.Commands.FirstOrDefault(c => c.Key == placedCommand.Key) ?? placedCommand;
-				var item = new ToolStripMenuItem(command.Text ?? command.Key);
+				var item = new CommandMenuItem(command.Text ?? command.Key);
 				if(command.Commands.Count > 0)
 				{
 					item.DropDownItems.AddRange(this.CreateItems(command.Commands));
@@ -87,6 +87,31 @@ namespace Janus.Windows.UI.CommandBars
 				items.Add(item);
 			}
 			return items.ToArray();
+		}
+		#endregion
+
+		#region Nested types
+		/// <summary>A menu item which takes its shortcut only when its form is the active one (or the active MDI child): Mono offers a shortcut
+		/// to the menu items of all open forms.</summary>
+		private class CommandMenuItem : ToolStripMenuItem
+		{
+			/// <summary>Creates the item with the text.</summary>
+			internal CommandMenuItem(string text) : base(text)
+			{
+			}
+
+			/// <summary>Processes the shortcut when the item's form is active.</summary>
+			protected override bool ProcessCmdKey(ref Message m, Keys keyData)
+			{
+				ToolStripItem topItem = this;
+				while(topItem.OwnerItem != null)
+				{
+					topItem = topItem.OwnerItem;
+				}
+				Form form = (topItem.Owner == null) ? null : topItem.Owner.FindForm();
+				bool isActive = (form != null) && ((form == Form.ActiveForm) || ((form.MdiParent != null) && (form.MdiParent.ActiveMdiChild == form)));
+				return isActive && base.ProcessCmdKey(ref m, keyData);
+			}
 		}
 		#endregion
 

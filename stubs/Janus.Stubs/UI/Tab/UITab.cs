@@ -60,6 +60,7 @@ namespace Janus.Windows.UI.Tab
 		#region Class member declarations
 		private readonly UITabPageCollection _pages;
 		private TabStripAlignment _tabStripAlignment;
+		private bool _creatingPage;
 		#endregion
 
 		/// <summary>Raised when another page becomes the selected one.</summary>
@@ -101,6 +102,7 @@ namespace Janus.Windows.UI.Tab
 			}
 			int index = _pages.TakeWhile(p => p != page).Count(p => base.TabPages.Contains(p));
 			base.TabPages.Insert(index, page);
+			this.CreatePageControls(page);
 		}
 
 		/// <summary>Removes the page from the base control.</summary>
@@ -116,12 +118,44 @@ namespace Janus.Windows.UI.Tab
 		}
 		#endregion
 
+		#region Private methods
+		/// <summary>
+		/// Creates the controls of a page which isn't selected by selecting it for a moment, so that they load (the client binds its views in
+		/// their Load) as the selected page's controls do. Does nothing before the tab control is created.
+		/// </summary>
+		private void CreatePageControls(UITabPage page)
+		{
+			if(!this.Created || page == base.SelectedTab)
+			{
+				return;
+			}
+			int selectedIndex = base.SelectedIndex;
+			_creatingPage = true;
+			base.SelectedTab = page;
+			base.SelectedIndex = selectedIndex;
+			_creatingPage = false;
+		}
+		#endregion
+
 		#region Overrides
-		/// <summary>Raises <see cref="SelectedTabChanged"/> after the base control changed its selection.</summary>
+		/// <summary>Creates the controls of all pages once the tab control is created.</summary>
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+			foreach(UITabPage page in base.TabPages.OfType<UITabPage>().ToList())
+			{
+				this.CreatePageControls(page);
+			}
+		}
+
+		/// <summary>Raises <see cref="SelectedTabChanged"/> after the base control changed its selection, but not while a page is created.</summary>
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
 			base.OnSelectedIndexChanged(e);
-			this.SelectedTabChanged?.Invoke(this, new TabEventArgs(this.SelectedTab));
+			if(!_creatingPage)
+			{
+				this.SelectedTabChanged?.Invoke(this, new TabEventArgs(this.SelectedTab));
+			}
 		}
 
 		/// <summary>Disposes the hidden pages too, which the base control no longer holds.</summary>
