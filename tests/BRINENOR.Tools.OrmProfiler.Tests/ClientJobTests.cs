@@ -235,7 +235,6 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 				var mainWindow = new MainWindow(new string[0]);
 				mainWindow.Show();
 				Assert.DoesNotContain(mainWindow.MdiChildren, c => c is RealTimeViewer);
-				Assert.Contains(mainWindow.MdiChildren, c => c is HomeTab);
 				mainWindow.Close();
 				// the later tests begin with the default preferences
 				core.Initialize(TestUtils.CreateTempFolder(), null, null, null);

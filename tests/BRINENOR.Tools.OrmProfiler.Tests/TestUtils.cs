@@ -1,10 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using Xunit;
-
-// The tests share the profiler's pipe, the recorder service's port and the client's global state: one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace BRINENOR.Tools.OrmProfiler.Tests
 {

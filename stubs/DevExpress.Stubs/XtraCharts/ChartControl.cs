@@ -264,7 +264,7 @@ namespace DevExpress.XtraCharts
 		public Graphics Graphics { get; }
 	}
 
-	/// <summary>A chart control: paints the plot area, the time range and the constant lines, then calls OnCustomPaint.</summary>
+	/// <summary>A chart control: paints the plot area, the time range, the value range and the constant lines, then calls OnCustomPaint clipped to the plot area.</summary>
 	public class ChartControl : Control, ISupportInitialize
 	{
 		private Diagram _diagram;
@@ -317,6 +317,10 @@ namespace DevExpress.XtraCharts
 				e.Graphics.DrawRectangle(SystemPens.ControlDark, area);
 				TextRenderer.DrawText(e.Graphics, Convert.ToDateTime(diagram.AxisX.Range.MinValue).ToString("T") + " - " + Convert.ToDateTime(diagram.AxisX.Range.MaxValue).ToString("T"),
 					this.Font, new Point(area.Left, area.Bottom + 4), this.ForeColor);
+				TextRenderer.DrawText(e.Graphics, Convert.ToDouble(diagram.AxisY.Range.MaxValue).ToString("0.##"), this.Font, new Point(area.Left - 40, area.Top), this.ForeColor);
+				TextRenderer.DrawText(e.Graphics, Convert.ToDouble(diagram.AxisY.Range.MinValue).ToString("0.##"), this.Font, new Point(area.Left - 40, area.Bottom - this.Font.Height), this.ForeColor);
+				// what lies outside the axes' ranges isn't shown, nor what a subclass paints there.
+				e.Graphics.SetClip(area);
 				Color[] colors = { Color.SteelBlue, Color.DarkOrange, Color.SeaGreen, Color.Purple };
 				for(int i = 0; i < this.Series.Count; i++)
 				{
