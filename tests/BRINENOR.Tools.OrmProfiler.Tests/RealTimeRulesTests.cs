@@ -137,18 +137,11 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 		{
 			var utc = DateTime.UtcNow;
 			var repository = new Repository();
-			Guid applicationId = Guid.NewGuid(), connectionId = Guid.NewGuid(), usagePeriodId = Guid.NewGuid();
-			long sequenceId = 0;
+			var addToConnection = RecordedMessages.CreateConnectionAdder(repository, "RealTimeRules");
 			Action<ProfilerMessage> add = m =>
 			{
-				m.ApplicationName = "RealTimeRules";
-				m.ApplicationInstanceId = applicationId;
-				m.ConnectionId = connectionId;
-				m.ConnectionUsagePeriodId = usagePeriodId;
-				m.TypeOfDatabase = DatabaseType.SQLServer;
-				m.SequenceId = ++sequenceId;
 				m.MessageDateTime = utc;
-				repository.AddMessage(m);
+				addToConnection(m);
 			};
 			add(new ConnectionOpenedMessage(new SqlConnection("Data Source=nowhere")));
 			foreach(var executionTime in executionTimesInMS)

@@ -33,30 +33,16 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 		public void SavedSnapshotLoadsBackWithItsModel()
 		{
 			var snapshot = new Snapshot();
-			var applicationId = Guid.NewGuid();
-			var connectionId = Guid.NewGuid();
-			var usagePeriodId = Guid.NewGuid();
 			var connection = new SqlConnection("Data Source=nowhere;Initial Catalog=db");
 			var command = new SqlCommand("SELECT 1", connection);
-			long sequence = 0;
-			Func<ProfilerMessage, ProfilerMessage> stamp = m =>
-			{
-				m.ApplicationName = "TestApp";
-				m.ApplicationInstanceId = applicationId;
-				m.ConnectionId = connectionId;
-				m.ConnectionUsagePeriodId = usagePeriodId;
-				m.TypeOfDatabase = DatabaseType.SQLServer;
-				m.SequenceId = ++sequence;
-				return m;
-			};
-			var repository = snapshot.GetRepository();
-			repository.AddMessage(stamp(new ConnectionOpenedMessage(connection)));
+			var add = RecordedMessages.CreateConnectionAdder(snapshot.GetRepository(), "TestApp");
+			add(new ConnectionOpenedMessage(connection));
 			var started = new CommandExecutionStartedMessage(command, CommandExecutionType.ExecuteScalar) { CommandId = Guid.NewGuid() };
-			repository.AddMessage(stamp(started));
+			add(started);
 			var ended = new CommandExecutionEndedMessage(command, 0, 1.5);
 			ended.CommandId = started.CommandId;
-			repository.AddMessage(stamp(ended));
-			repository.AddMessage(stamp(new ConnectionClosedMessage(2.0)));
+			add(ended);
+			add(new ConnectionClosedMessage(2.0));
 
 			var file = Path.Combine(TestUtils.CreateTempFolder(), "test.opsnapshot");
 			string error;

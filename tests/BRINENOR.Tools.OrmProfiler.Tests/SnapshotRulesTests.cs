@@ -73,15 +73,15 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 		private static long _sequenceId;
 
 		/// <summary>
-		/// Adds one connection of the application: opened, the commands, a transaction with the commands in it when there are any, closed.
-		/// Commands starting with SELECT are readers, the others non-queries.
+		/// Returns what adds a message of one new SQL Server connection of a new instance of the application to the repository, as the
+		/// interceptor stamps it: with the application's, connection's and usage period's ids and the next sequence id.
 		/// </summary>
-		internal static void AddConnection(Repository repository, string applicationName, double executionTimeInMS, string[] sql, string[] sqlInTransaction)
+		internal static Action<ProfilerMessage> CreateConnectionAdder(Repository repository, string applicationName)
 		{
 			var applicationInstanceId = Guid.NewGuid();
 			var connectionId = Guid.NewGuid();
 			var usagePeriodId = Guid.NewGuid();
-			Action<ProfilerMessage> add = m =>
+			return m =>
 			{
 				m.ApplicationName = applicationName;
 				m.ApplicationInstanceId = applicationInstanceId;
@@ -91,6 +91,16 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 				m.SequenceId = Interlocked.Increment(ref _sequenceId);
 				repository.AddMessage(m);
 			};
+		}
+
+
+		/// <summary>
+		/// Adds one connection of the application: opened, the commands, a transaction with the commands in it when there are any, closed.
+		/// Commands starting with SELECT are readers, the others non-queries.
+		/// </summary>
+		internal static void AddConnection(Repository repository, string applicationName, double executionTimeInMS, string[] sql, string[] sqlInTransaction)
+		{
+			var add = CreateConnectionAdder(repository, applicationName);
 			add(new ConnectionOpenedMessage(new SqlConnection("Data Source=nowhere")));
 			foreach(var text in sql)
 			{

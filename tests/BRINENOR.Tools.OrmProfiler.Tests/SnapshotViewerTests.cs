@@ -144,9 +144,6 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 		private Snapshot CreateRecordedSnapshot()
 		{
 			var snapshot = new Snapshot();
-			var applicationId = Guid.NewGuid();
-			var connectionId = Guid.NewGuid();
-			var usagePeriodId = Guid.NewGuid();
 			_transactionId = Guid.NewGuid();
 			_insertId = Guid.NewGuid();
 			_readerId = Guid.NewGuid();
@@ -154,18 +151,7 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 			var connection = new SqlConnection("Data Source=nowhere;Initial Catalog=db");
 			var insert = new SqlCommand("INSERT INTO example_item (id, name) VALUES (1, @name)", connection);
 			insert.Parameters.AddWithValue("@name", "first");
-			long sequence = 0;
-			var repository = snapshot.GetRepository();
-			Action<ProfilerMessage> add = m =>
-			{
-				m.ApplicationName = "TestApp";
-				m.ApplicationInstanceId = applicationId;
-				m.ConnectionId = connectionId;
-				m.ConnectionUsagePeriodId = usagePeriodId;
-				m.TypeOfDatabase = DatabaseType.SQLServer;
-				m.SequenceId = ++sequence;
-				repository.AddMessage(m);
-			};
+			var add = RecordedMessages.CreateConnectionAdder(snapshot.GetRepository(), "TestApp");
 			Action<SqlCommand, Guid, Guid, CommandExecutionType, int> execute = (command, commandId, transactionId, executionType, rowsAffected) =>
 			{
 				add(new CommandExecutionStartedMessage(command, executionType) { CommandId = commandId, TransactionId = transactionId });
