@@ -49,7 +49,6 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Controls
                 return;
             }
 
-            ConnectionUsagePeriod currentCUP = gatherer.GetUsagePeriod(_transactionViewed);
             Connection connection = gatherer.GetConnection(_transactionViewed);
             // -1 is shown when the data map has no connection for this transaction.
             _connectionNumberLabel.Text = string.Format("Connection #{0}", connection == null ? -1 : connection.ConnectionNumber);
