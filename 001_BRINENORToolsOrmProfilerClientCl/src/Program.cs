@@ -143,6 +143,8 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Cli
 					_stopCommand = true;
 					return true;
 				}
+				if (sw != "/i" && arg.Length < 3)
+					return false;
 				switch (sw)
 				{
 					case "/i":
