@@ -27,11 +27,10 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Controls
 		{
 			// First, call the base class implementation to allow the base grid to process the specified key.
 			// This step is required for proper operation of several editors, the In-Place Editor in particular.
-			if(!base.IsInputKey(keyData))
+			if(base.IsInputKey(keyData))
 			{
-				// Keys the base grid rejects keep the form's normal preprocessing, such as dialog
-				// navigation.
-				return false;
+				// Keys the base grid accepts are input keys.
+				return true;
 			}
 			// If the Ctrl key is pressed, prevent default processing for the key C.
 			// Otherwise, return true for each not pressed key to override the base grid behavior.
@@ -50,7 +49,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Controls
 			{
 				return false;
 			}
-			// Every remaining key the base accepts, for example an arrow key, goes straight to the
+			// Every remaining key, for example an arrow key, goes straight to the
 			// grid for scrolling and resizing.
 			return true;
 		}
