@@ -211,14 +211,12 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Controls
 					case ModelElementType.Command:
 						Command c = ((Command)activity);
 						Transaction t = _informationGatherer.GetTransaction(c);
-						// In this case the end node goes inside the begin node, while the two
-						// cases below append it to the Open node. If the transaction was only seen
-						// through a command, no begin node exists, and AddTransactionEndNode adds
-						// nothing.
+						// As in the two cases below, the end node is appended to the Open node,
+						// after the begin node if there is one.
 						if(t == null && currentTransaction != null)
 						{
 							// end of transaction
-							AddTransactionEndNode(currentTransactionParent, currentTransaction);
+							AddTransactionEndNode(usagePeriodNode, currentTransaction);
 							currentTransactionParent = null;
 						}
 						// A command's own transaction becomes current even without a begin node,
