@@ -148,9 +148,11 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Controls
 					}
 					break;
 				case CommandType.TableDirect:
+					_formattedSQL = string.Empty;
 					SetSqlTextBoxWithPlainText(string.Format("Table direct call: '{0}'", _commandViewed.CommandText));
 					break;
 				case CommandType.Text:
+					_copyToClipBoardButton.Enabled = true;
 					SetSqlTextBoxWithFormattedSqlText(_commandViewed.CommandText);
 					break;
 			}
@@ -349,7 +351,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Controls
 
 		private void HandleCopyToClipBoard()
 		{
-			// _formattedSQL is assigned only in SetSqlTextBoxWithFormattedSqlText.
+			// _formattedSQL is assigned in SetSqlTextBoxWithFormattedSqlText and emptied for a table direct call.
 			if((_commandViewed == null) || string.IsNullOrEmpty(_formattedSQL))
 			{
 				return;
