@@ -29,14 +29,13 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Controls
 		/// <param name="exceptionMessages">The exception messages.</param>
 		public void BindData(List<ExceptionCaughtMessage> exceptionMessages)
 		{
-			// A null or empty list returns before the text is cleared, so whatever was bound
-			// before stays on screen.
+			// The text is cleared first, so a null or empty list leaves the control empty.
+			_textArea.Text = string.Empty;
 			if((exceptionMessages == null) || !exceptionMessages.Any())
 			{
 				return;
 			}
 
-			_textArea.Text = string.Empty;
 			// The flag is true only before the first entry, so the separator line goes between
 			// entries and never before the first or after the last.
 			bool addSeparator = true;
