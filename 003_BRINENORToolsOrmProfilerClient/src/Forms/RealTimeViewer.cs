@@ -93,7 +93,10 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Forms
 				}
 				// The controller is created in OnLoad, so it is still null if the form is disposed
 				// without ever being loaded.
-				_viewerController.Dispose();
+				if(_viewerController != null)
+				{
+					_viewerController.Dispose();
+				}
 			}
 			base.Dispose(disposing);
 		}
