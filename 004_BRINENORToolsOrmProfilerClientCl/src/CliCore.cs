@@ -104,6 +104,10 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Cli.Shared
 		/// <returns>True if the session stopped successfully, false otherwise</returns>
 		public bool Stop(out string message)
 		{
+			if(_stopTimer != null)
+			{
+				_stopTimer.Dispose();
+			}
 			// A snapshot that has been created but never recorded into also reaches the checks
 			// below.
 			if(_snapshot == null || _snapshot.State == SnapshotState.Idle)
