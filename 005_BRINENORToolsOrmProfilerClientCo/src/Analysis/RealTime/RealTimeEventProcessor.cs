@@ -304,6 +304,8 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Analysis.RealTime
 			{
 				UnbindFromEventDispatcher();
 				_isDisposed = true;
+				_queueProcessTimer.Dispose();
+				_graphRefreshTimer.Dispose();
 			}
 		}
 
@@ -431,10 +433,10 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Analysis.RealTime
 						subscribers = _realTimeEventSubscribersPerApplicationId.GetValues(eventParams.Value.ApplicationInstanceId, false);
 						if(subscribers == null)
 						{
-							// When an application has no registered subscribers this returns from
-							// the whole method, not just this item: the remaining messages in the
-							// swapped-out queue are dropped and never reach the data map.
-							return;
+							// When an application has no registered subscribers only this item is
+							// skipped; the remaining messages in the swapped-out queue are still
+							// processed.
+							continue;
 						}
 						break;
 				}
@@ -543,7 +545,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Analysis.RealTime
 			{
 				// When paused the timer is intentionally not restarted, since AutoReset is false;
 				// TogglePauseRun starts it again on resume.
-				if(!_isPaused)
+				if(!_isPaused && !_isDisposed)
 				{
 					UpdateInterval();
 					ProcessQueues();
@@ -569,7 +571,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Analysis.RealTime
 			// Enter if no sync is busy. If so, exit this method synchronized.
 			if(Interlocked.CompareExchange(ref _graphRefreshTimerSync, 1, 0) == 0)
 			{
-				if(!_isPaused)
+				if(!_isPaused && !_isDisposed)
 				{
 					RefreshGraphsTick.RaiseEvent(this);
 					_graphRefreshTimer.Start();
