@@ -13,10 +13,10 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Analysis
 		/// </summary>
 		/// <param name="threshold">Threshold for this analysis issue</param>
 		/// <param name="actualvalue">Actual value for this analysis issue</param>
-		public TooManyConnectionsPerSecondAlert(int threshold, int actualvalue) : base(AlertType.TooManyCommandsPerSecond)
+		public TooManyConnectionsPerSecondAlert(int threshold, int actualvalue) : base(AlertType.TooManyConnectionsPerSecond)
 		{
-			// Passes AlertType.TooManyCommandsPerSecond to the base, so this alert shares its type
-			// value with TooManyCommandsPerSecondAlert and cannot be told apart from it by type.
+			// Passes AlertType.TooManyConnectionsPerSecond to the base, so this alert has its own type
+			// value and can be told apart from TooManyCommandsPerSecondAlert by type.
 			this.Threshold = threshold;
 			this.ActualValue = actualvalue;
 		}
