@@ -128,9 +128,9 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Model
 															 .ToList();
 					if (sortedTimes.Count > 0)
 					{
-						// The list is sorted ascending, so First gives the earliest end time, not
-						// the latest. With ends at 10:00 and 10:05 this returns 10:00.
-						return sortedTimes.First();
+						// The list is sorted ascending, so Last gives the latest end time.
+						// With ends at 10:00 and 10:05 this returns 10:05.
+						return sortedTimes.Last();
 					}
 					// still nothing valid, return the creation time
 					return this.CreatedOnUtc;
