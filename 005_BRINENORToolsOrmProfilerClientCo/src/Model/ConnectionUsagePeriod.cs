@@ -252,11 +252,12 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Model
 				case MessageType.DataReaderReadEnded:
 					// A message of one of these types that does not implement ICommandMessage, or
 					// that carries an empty command id, is ignored because AddCommand returns
-					// null. The null-conditional call is not used here, so a message whose cast
-					// fails can still produce a null result from AddCommand before ProcessMessage
-					// is called on it.
-					AddCommand(message as ICommandMessage)
-						.ProcessMessage(message);
+					// null. ProcessMessage is only called on a non-null result from AddCommand.
+					Command command = AddCommand(message as ICommandMessage);
+					if(command != null)
+					{
+						command.ProcessMessage(message);
+					}
 					break;
 
 				case MessageType.TransactionEnded:
