@@ -20,8 +20,8 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core
 		private readonly MultiValueDictionary<long, Guid> _numberOfUsagePeriodIdsPerTickSecond;
 		private readonly MultiValueDictionary<long, Guid> _numberOfCommandIdsPerTickSecond;
 		/// <summary>
-		/// The locks only guard the two filtered getters. Aggregate, UpdateInterval,
-		/// DoAggregateTick, the count getters and the exposed dictionaries do not take them.
+		/// The locks guard the two filtered getters, Aggregate, UpdateInterval and DoAggregateTick.
+		/// The count getters and the exposed dictionaries do not take them.
 		/// </summary>
 		private object _usagePeriodLock, _commandsLock;
 		#endregion
@@ -116,13 +116,19 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core
 			long leftEdgeKey = CalculateKey(startTimeUtc);
 			// The keys are copied with ToList first because removing them while enumerating the
 			// dictionary would throw.
-			foreach(long k in _numberOfUsagePeriodIdsPerTickSecond.Keys.Where(k => k < leftEdgeKey).ToList())
+			lock(_usagePeriodLock)
 			{
-				_numberOfUsagePeriodIdsPerTickSecond.Remove(k);
+				foreach(long k in _numberOfUsagePeriodIdsPerTickSecond.Keys.Where(k => k < leftEdgeKey).ToList())
+				{
+					_numberOfUsagePeriodIdsPerTickSecond.Remove(k);
+				}
 			}
-			foreach(long k in _numberOfCommandIdsPerTickSecond.Keys.Where(k => k < leftEdgeKey).ToList())
+			lock(_commandsLock)
 			{
-				_numberOfCommandIdsPerTickSecond.Remove(k);
+				foreach(long k in _numberOfCommandIdsPerTickSecond.Keys.Where(k => k < leftEdgeKey).ToList())
+				{
+					_numberOfCommandIdsPerTickSecond.Remove(k);
+				}
 			}
 		}
 
@@ -156,13 +162,19 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core
 			// instead of leaving gaps in the sparse series. Entries that already exist are kept so
 			// ids gathered earlier are not lost.
 			long currentSecond = CalculateKey(DateTime.UtcNow);
-			if(!_numberOfCommandIdsPerTickSecond.ContainsKey(currentSecond))
+			lock(_commandsLock)
 			{
-				_numberOfCommandIdsPerTickSecond[currentSecond] = new HashSet<Guid>();
+				if(!_numberOfCommandIdsPerTickSecond.ContainsKey(currentSecond))
+				{
+					_numberOfCommandIdsPerTickSecond[currentSecond] = new HashSet<Guid>();
+				}
 			}
-			if(!_numberOfUsagePeriodIdsPerTickSecond.ContainsKey(currentSecond))
+			lock(_usagePeriodLock)
 			{
-				_numberOfUsagePeriodIdsPerTickSecond[currentSecond] = new HashSet<Guid>();
+				if(!_numberOfUsagePeriodIdsPerTickSecond.ContainsKey(currentSecond))
+				{
+					_numberOfUsagePeriodIdsPerTickSecond[currentSecond] = new HashSet<Guid>();
+				}
 			}
 		}
 
@@ -177,7 +189,10 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core
 			// CreatedOnUtc is used as it is, so the key is only a UTC second when that value is
 			// really UTC.
 			long key = CalculateKey(toAggregate.CreatedOnUtc);
-			store.Add(key, toAggregate.GetElementId());
+			lock(store == _numberOfCommandIdsPerTickSecond ? _commandsLock : _usagePeriodLock)
+			{
+				store.Add(key, toAggregate.GetElementId());
+			}
 		}
 
 
