@@ -164,7 +164,7 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
                     // the close itself takes.
                     ReportRowsRead();
 
-					if (_behavior == CommandBehavior.CloseConnection && _executingCommand != null && _executingCommand.Connection != null)
+					if ((_behavior & CommandBehavior.CloseConnection) == CommandBehavior.CloseConnection && _executingCommand != null && _executingCommand.Connection != null)
                     {
 						// This is the wrapping connection, so its own close-reporting runs;
 						// closing only the inner connection would skip that.
