@@ -66,7 +66,7 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
 
 			var result = CompileFactory(code, assembliesToReference);
 
-			var generatedAssembly = result.CompiledAssembly;
+			var generatedAssembly = result.Errors.HasErrors ? null : result.CompiledAssembly;
 
 			// If compilation fails, the caller gets the unwrapped provider type back and no
 			// profiling takes place.
