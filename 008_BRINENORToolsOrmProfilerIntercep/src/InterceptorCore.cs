@@ -175,6 +175,7 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
 				// name are ignored by the dispatcher.
 				MessageDispatcher.RegisterNamedPipeChannel(pipeName);
 				// register our DbConfiguration with the right values for the EF6 replaced services.
+				DbConfiguration.Loaded -= DbConfiguration_Loaded;
 				DbConfiguration.Loaded += DbConfiguration_Loaded;
 			}
 			return toReturn;
