@@ -306,10 +306,10 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
 			get { return _connection; }
 			set
 			{
-				// A non-profiling connection is stored as null and clears the wrapped command
-				// connection too.
+				// A non-profiling connection is stored as null, but is passed to the wrapped command
+				// as is.
 				_connection = value as ProfilerDbConnection;
-				_wrappedCommand.Connection = (_connection == null) ? _connection : _connection.WrappedConnection;
+				_wrappedCommand.Connection = (_connection == null) ? value : _connection.WrappedConnection;
 			}
 		}
 
