@@ -130,9 +130,9 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
 				{
 					ReportRowsRead();
 
-					// The exact equality test means a behavior combining CloseConnection with
-					// other flags does not close the connection here.
-					if(_behavior == CommandBehavior.CloseConnection)
+					// The flag test means a behavior combining CloseConnection with
+					// other flags also closes the connection here.
+					if((_behavior & CommandBehavior.CloseConnection) == CommandBehavior.CloseConnection)
 					{
 						// 'If the associated command was created by calling ExecuteReader with the CommandBehavior.CloseConnection option, closing the DataReader will close the connection also.'
 						if(_executingCommand != null)
