@@ -92,9 +92,8 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
 		/// </returns>
 		protected override string GetDbProviderManifestToken(DbConnection connection)
 		{
-			// This is a direct cast, not a GetRealConnection call, so a connection that is not a
-			// ProfilerDbConnection throws InvalidCastException here.
-			return _wrappedServices.GetProviderManifestToken(((ProfilerDbConnection)connection).WrappedConnection);
+			// The real connection is passed, so both wrapped and plain connections are accepted.
+			return _wrappedServices.GetProviderManifestToken(GetRealConnection(connection));
 		}
 
 
