@@ -109,7 +109,7 @@ namespace BRINENOR.Tools.OrmProfiler.Shared
 				try
 				{
 					var inCache = _stackFrameCache.GetValue(stackFrame.GetHashCode());
-					if (inCache == null)
+					if (inCache == null || !inCache.Equals(stackFrame))
 					{
 						_cacheLock.EnterWriteLock();
 						try
