@@ -75,7 +75,19 @@ namespace BRINENOR.Tools.OrmProfiler.Shared
 		/// <param name="result">The result object from the async read</param>
 		private void EndRead(IAsyncResult result)
 		{
-			int i = _stream.EndRead(result);
+			int i;
+			try
+			{
+				i = _stream.EndRead(result);
+			}
+			catch(ObjectDisposedException)
+			{
+				return;
+			}
+			catch(System.IO.IOException)
+			{
+				return;
+			}
 			byte[] buffer = (byte[])result.AsyncState;
 
 			// the pipe is a byte stream: each message comes as [4-byte length][message], and a read can hold part of one
