@@ -288,10 +288,10 @@ namespace BRINENOR.Tools.OrmProfiler.Interceptor
 			}
 			set
 			{
-				// Any connection that isn't a profiler connection is stored as null, and the
-				// wrapped command's connection is cleared.
+				// Any connection that isn't a profiler connection is stored as null, but is passed
+				// to the wrapped command as is.
 				_connection = value as ProfilerDbConnection;
-				_wrappedCommand.Connection = (_connection == null) ? _connection : _connection.WrappedConnection;
+				_wrappedCommand.Connection = (_connection == null) ? value : _connection.WrappedConnection;
 			}
 		}
 
