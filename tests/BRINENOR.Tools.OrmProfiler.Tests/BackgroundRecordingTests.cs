@@ -19,6 +19,8 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 		public void ServiceRecordsUntilStoppedAndEnds()
 		{
 			var folder = TestUtils.CreateTempFolder();
+			// a switch without its value is answered with the usage
+			Assert.Contains("Parameters help:", TestUtils.RunProgram("CliOrmProfiler.exe", "/d"));
 			Assert.Contains("There's no profiling session running.", TestUtils.RunProgram("CliOrmProfiler.exe", "/s"));
 			Assert.Contains("Profiler started.", TestUtils.RunProgram("CliOrmProfiler.exe", "/d:" + folder));
 			Assert.Contains("A profiling session is already running.", TestUtils.RunProgram("CliOrmProfiler.exe", "/d:" + folder));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
@@ -61,6 +62,15 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 			var exception = messages.OfType<ExceptionCaughtMessage>().Single();
 			Assert.Equal(started[4].CommandId, exception.CommandId);
 			Assert.Contains("missing_table", exception.ExceptionDetails.Message);
+
+			// a reader's CloseConnection combined with another behaviour closes the connection, which reports it
+			using(var connection = DbProviderFactories.GetFactory("Mono.Data.Sqlite").CreateConnection())
+			{
+				connection.ConnectionString = "Data Source=:memory:";
+				connection.Open();
+				CreateCommand(connection, "SELECT 1").ExecuteReader(CommandBehavior.CloseConnection | CommandBehavior.SingleResult).Close();
+				Assert.Equal(MessageType.ConnectionClosed, _channel.Messages.Last().TypeOfMessage);
+			}
 		}
 
 		[Fact]
@@ -90,6 +100,8 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 			// ends the pipe channel once, which writes or drops what the earlier tests queued, and connects it again with the next message
 			InterceptorCore.DisableMessageSending();
 			InterceptorCore.EnableMessageSending();
+			// and lets a listener read what was written before the recording starts
+			Thread.Sleep(500);
 			var folder = TestUtils.CreateTempFolder();
 			var core = new CliCore();
 			string message = null;

@@ -24,6 +24,7 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 		[Fact]
 		public void ChangesOfAnElementReachItsSubscriberOnceABatch()
 		{
+			var unwatched = ElementsOf(RunAt(1.0)).OfType<Command>().Single();
 			var application = RunAt(1.0);
 			var command = ElementsOf(application).OfType<Command>().Single();
 			var subscriber = new RecordingSubscriber(application.ApplicationInstanceId);
@@ -40,6 +41,8 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 					try
 					{
 						dispatcher.RaiseApplicationInstanceAdded(new Repository(), application);
+						// earlier in the batch, a change of an application that has no viewer
+						dispatcher.RaiseCommandChanged(unwatched);
 						for(int i = 0; i < 5; i++)
 						{
 							dispatcher.RaiseCommandChanged(command);
