@@ -30,12 +30,12 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core
 			SymbolColor = Color.FromArgb(0, 128, 0);
 			WordWrap = false;
 			// The interval is set through the field so the setter's minimum check is not involved;
-			// 60 is above the 10 second floor.
-			_intervalLength = 60;
+			// the default is above the 10 second floor.
+			_intervalLength = ApplicationConstants.DefaultRealTimeIntervalLengthInSeconds;
 			ScrollViewToLastNode = false;
 			AutoCleanUpData = true;
 			OpenRealTimeViewerAtStartup = true;
-			RealTimeAnalysisSnapshotRangeDelta = 5;
+			RealTimeAnalysisSnapshotRangeDelta = ApplicationConstants.DefaultRealTimeAnalysisSnapshotRangeDelta;
 			// An empty or null folder always falls back to the temp-folder default, so the
 			// instance never holds an empty folder path.
 			SetRealTimeAnalysisSnapshotFolder();
@@ -108,11 +108,11 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core
 						break;
 					case "IntervalLengthInSeconds":
 						// The field is written directly so a stored value below 10 is replaced by
-						// 60 instead of throwing as the property setter would.
+						// the default instead of throwing as the property setter would.
 						_intervalLength = XmlConvert.ToInt32(reader.GetAttribute("Value"));
 						if(_intervalLength<10)
 						{
-							_intervalLength = 60;
+							_intervalLength = ApplicationConstants.DefaultRealTimeIntervalLengthInSeconds;
 						}
 						break;
 					case "ScrollViewToLastNode":
@@ -348,7 +348,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core
 		[Description("Specifies the length (in seconds) of the interval which data is kept in an auto-cleanup operation. " + 
 					 "All data older than IntervalLengthInSeconds is removed from the real-time viewer data, if AutoCleanUpData is enabled. "+
 					 "IntervalLengthInSeconds is substracted from the current time to calculate the real-time interval. Minimum value is 10 seconds.")]
-		[DefaultValue(60)]
+		[DefaultValue(ApplicationConstants.DefaultRealTimeIntervalLengthInSeconds)]
 		public int IntervalLengthInSeconds
 		{
 			get
@@ -401,7 +401,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core
 		[Category("Real-time Analyzer")]
 		[Description("Specifies the range delta (in seconds) in the real-time data to convert into a snapshot around an alert at time T. Default is 5, which "+
 					 "means 5 seconds. The snapshot will have as range: T-<value>, T+<value>. Minimum value is 2")]
-		[DefaultValue(5)]
+		[DefaultValue(ApplicationConstants.DefaultRealTimeAnalysisSnapshotRangeDelta)]
 		public int RealTimeAnalysisSnapshotRangeDelta
 		{
 			get

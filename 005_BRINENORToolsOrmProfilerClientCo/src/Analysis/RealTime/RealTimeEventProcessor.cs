@@ -128,7 +128,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Analysis.RealTime
 
 
 			// Init timers. Their interval is changed by the user on tabpresentation.
-			_queueProcessTimer = new Timer(500);
+			_queueProcessTimer = new Timer(ApplicationConstants.RealTimeQueueProcessTimerIntervalMS);
 			// Elapsed is marshalled to the thread of the sync object, so queue processing and
 			// subscriber calls happen on the presenter's thread.
 			_queueProcessTimer.SynchronizingObject = _syncObject;
@@ -140,7 +140,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Analysis.RealTime
 			_queueProcessTimer.Enabled = true;
 			_queueProcessTimerSync = 0;
 
-			_graphRefreshTimer = new Timer(1000);
+			_graphRefreshTimer = new Timer(ApplicationConstants.RealTimeGraphRefreshTimerIntervalMS);
 			_graphRefreshTimer.SynchronizingObject = _syncObject;
 			_graphRefreshTimer.AutoReset = false;
 			_graphRefreshTimer.Elapsed += _graphRefreshTimer_Elapsed;
