@@ -98,7 +98,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Model
 					// get the first value from the times of usage period start and end times.
 					var sortedTimes = _connectionUsagePeriods
 										.Values.Where(up => up.StartTimeUTC.HasValue).Select(up => up.StartTimeUTC.Value)
-										.Union(_connectionUsagePeriods.Values.Where(up => up.EndTimeUTC.HasValue).Select(up => up.EndTimeUTC.Value)).Select(v => v)
+										.Union(_connectionUsagePeriods.Values.Where(up => up.EndTimeUTC.HasValue).Select(up => up.EndTimeUTC.Value))
 										.OrderBy(v => v)
 										.ToList();
 					if(sortedTimes.Count > 0)
@@ -123,7 +123,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Model
 				if (_connectionUsagePeriods.Count > 0)
 				{
 					var sortedTimes = _connectionUsagePeriods.Values.Where(up => up.EndTimeUTC.HasValue)
-															 .Select(up => up.EndTimeUTC.Value).Select(v => v)
+															 .Select(up => up.EndTimeUTC.Value)
 															 .OrderBy(v => v)
 															 .ToList();
 					if (sortedTimes.Count > 0)

@@ -404,13 +404,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Model
 			{
 				return null;
 			}
-			Guid commandId = message.CommandId;
-			Command c = AddCommand(commandId, message.ApplicationInstanceId, message.TransactionId, message.SequenceId);
-			if(c == null)
-			{
-				return null;
-			}
-			return c;
+			return AddCommand(message.CommandId, message.ApplicationInstanceId, message.TransactionId, message.SequenceId);
 		}
 
 
