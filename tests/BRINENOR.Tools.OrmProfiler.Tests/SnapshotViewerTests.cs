@@ -57,10 +57,10 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 				tree.SetFocusedNode(FindNode(tree.Nodes, _failingId));
 				Assert.True(Find<UITab>(Find<CommandViewer>(applicationViewer)).TabPages["ExceptionDetailsTab"].TabVisible);
 
-				tree.SetFocusedNode(FindNode(tree.Nodes, _transactionId));
+				var beginNode = FindNode(tree.Nodes, _transactionId);
+				tree.SetFocusedNode(beginNode);
 				Assert.Equal("1", Find<Control>(Find<TransactionViewer>(applicationViewer), "_numberOfCommandsLabel").Text);
 				// the commit follows its begin node in the Open node, as the reader after it runs outside the transaction
-				var beginNode = FindNode(tree.Nodes, _transactionId);
 				var siblings = beginNode.ParentNode.Nodes.ToList();
 				Assert.Equal(TreeNodeType.TransactionEnd, ((TagEntry<TreeNodeType>)siblings[siblings.IndexOf(beginNode) + 1].Tag).NodeTypeSpecification);
 			}
