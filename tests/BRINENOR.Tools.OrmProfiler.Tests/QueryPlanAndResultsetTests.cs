@@ -160,7 +160,9 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 												}
 											}) { IsBackground = true };
 				retrieval.Start();
-				Thread.Sleep(1000);
+				// as a person cancels what runs: once the fill has started, not while the connection still opens
+				SpinWait.SpinUntil(() => retriever.QueryExecutedStartedOnUTC.HasValue, 10000);
+				Thread.Sleep(500);
 				retriever.AbortRetrievalAction();
 				retrieval.Join(TimeSpan.FromSeconds(30));
 				return watch.Elapsed.TotalSeconds;
