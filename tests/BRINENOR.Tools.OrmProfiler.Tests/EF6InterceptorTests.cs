@@ -13,7 +13,7 @@ using Xunit;
 namespace BRINENOR.Tools.OrmProfiler.Tests
 {
 	/// <summary>
-	/// The EF6 interceptor (008): what EF6 resolves once it is initialized.
+	/// The EF6 interceptor: what EF6 resolves once it is initialized.
 	/// </summary>
 	public class EF6InterceptorTests
 	{
