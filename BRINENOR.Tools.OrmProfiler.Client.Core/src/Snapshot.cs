@@ -176,6 +176,7 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core
 					{
 						var deflateStream = new DeflateStream(fs, CompressionMode.Decompress, true);
 						var bf = new BinaryFormatter();
+						bf.Binder = new KnownTypesBinder();
 						toReturn = bf.Deserialize(deflateStream) as Snapshot;
 						deflateStream.Close();
 						deflateStream.Dispose();

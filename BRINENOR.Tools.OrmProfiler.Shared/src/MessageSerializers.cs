@@ -31,6 +31,7 @@ namespace BRINENOR.Tools.OrmProfiler.Shared
 		public static IMessage DeserializeMessage(byte[] bMessage)
 		{
 			BinaryFormatter formatter = new BinaryFormatter();
+			formatter.Binder = new KnownTypesBinder();
 			var inputStream = new MemoryStream(bMessage);
 			return (IMessage)formatter.Deserialize(inputStream);
 		}

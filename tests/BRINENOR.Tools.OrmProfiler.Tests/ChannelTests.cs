@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO.Pipes;
 using System.Linq;
+using System.Runtime.Serialization;
 using BRINENOR.Tools.OrmProfiler.Interceptor.Channels;
 using BRINENOR.Tools.OrmProfiler.Shared;
 using BRINENOR.Tools.OrmProfiler.Shared.Messages;
@@ -55,6 +56,14 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 			// 4 comes over a new connection, which the server may read before the end of the first one
 			var sequenceIds = Enumerable.Range(0, 3).Select(i => ((ProfilerMessage)MessageSerializers.DeserializeMessage(Take(received))).SequenceId);
 			Assert.Equal(new long[] { 1, 2, 4 }, sequenceIds.OrderBy(id => id).ToArray());
+		}
+
+		[Fact]
+		public void BytesOfAnotherTypeAreRefusedBeforeItIsBuilt()
+		{
+			var bytes = MessageSerializers.SerializeObject(new DeserializationProbe());
+			Assert.Throws<SerializationException>(() => MessageSerializers.DeserializeMessage(bytes));
+			Assert.False(DeserializationProbe.Deserialized);
 		}
 
 		[Theory]

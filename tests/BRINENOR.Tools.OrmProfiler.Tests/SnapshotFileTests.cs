@@ -1,7 +1,9 @@
 using System;
 using System.Data.SqlClient;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using BRINENOR.Tools.OrmProfiler.Client.Cli.Shared;
 using BRINENOR.Tools.OrmProfiler.Client.Core;
 using BRINENOR.Tools.OrmProfiler.Client.Core.Visitors;
@@ -58,6 +60,20 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 			var recorded = gatherer.GetAllCommands(true).Single();
 			Assert.Equal("SELECT 1", recorded.CommandText);
 			Assert.Equal(CommandExecutionType.ExecuteScalar, recorded.ExecutionType);
+		}
+
+		[Fact]
+		public void FileHoldingAnotherTypeIsRefusedBeforeItIsBuilt()
+		{
+			var file = Path.Combine(TestUtils.CreateTempFolder(), "other.opsnapshot");
+			using(var deflateStream = new DeflateStream(File.Create(file), CompressionMode.Compress))
+			{
+				new BinaryFormatter().Serialize(deflateStream, new DeserializationProbe());
+			}
+			string error;
+			Assert.Null(Snapshot.LoadSnapshotFromFile(file, out error));
+			Assert.Contains("SerializationException", error);
+			Assert.False(DeserializationProbe.Deserialized);
 		}
 	}
 }

@@ -51,4 +51,19 @@ namespace BRINENOR.Tools.OrmProfiler.Tests
 			return File.ReadAllText(outputFile);
 		}
 	}
+
+
+	/// <summary>
+	/// A serializable type that no message or snapshot holds; notes when an instance of it has been deserialized.
+	/// </summary>
+	[Serializable]
+	internal class DeserializationProbe : System.Runtime.Serialization.IDeserializationCallback
+	{
+		internal static bool Deserialized;
+
+		public void OnDeserialization(object sender)
+		{
+			Deserialized = true;
+		}
+	}
 }
