@@ -48,17 +48,16 @@ namespace BRINENOR.Tools.OrmProfiler.Client.Core.Analysis.RealTime
 			_receiver = receiver;
 			_controlledAnalyzers = new Dictionary<Guid, RealTimeAnalyzer>();
 			_eventProcessor = eventProcessor;
-			// The subscription is made before _analyzerLock is assigned. If the event processor
-			// calls back during this constructor, the lock in
-			// RegisterRealTimeAnalyzerWithEventProcessor would be null.
-			_eventProcessor.AddRealTimeEventSubscriberRegistrationFunc(m=>RegisterRealTimeAnalyzerWithEventProcessor(m));
-			_eventProcessor.QueuesProcessed += new EventHandler(_eventProcessor_QueuesProcessed);
 			_analyzerLock = new object();
 			_processThreadContinue = true;
 			// Auto reset; only 1 event has to come in to get the threaded method going, not 10 or so events (the max stacked up in the wait handle queue)
 			// as that would result in constant work for the processor thread.
 			_processThreadWaitHandle = new EventWaitHandle(false, EventResetMode.AutoReset);
 			_settingsToUse = new RealTimeAnalysisSettings();
+			// The subscriptions are made once the lock and the wait handle exist, as the event processor
+			// can call back from its own thread while this constructor still runs.
+			_eventProcessor.AddRealTimeEventSubscriberRegistrationFunc(m=>RegisterRealTimeAnalyzerWithEventProcessor(m));
+			_eventProcessor.QueuesProcessed += new EventHandler(_eventProcessor_QueuesProcessed);
 			// The worker starts inside the constructor, so every field it reads must already be
 			// set above this line.
 			StartProcessorThread();
