@@ -21,10 +21,13 @@ namespace BRINENOR.Tools.OrmProfiler.Shared
 		/// </summary>
 		/// <param name="stream">A connected pipe. The connection has to be made earlier, this class won't do anything.</param>
 		/// <param name="pipeName">The name of the pipe, for inquiring purposes.</param>
-		public NamedPipeStreamConnection(PipeStream stream, string pipeName) : base(pipeName)
+		/// <param name="messageReceivedHandler">Subscribed to MessageReceived before the first read starts, as that read can
+		/// complete and raise the event before this constructor returns.</param>
+		public NamedPipeStreamConnection(PipeStream stream, string pipeName, EventHandler<ContainerEventArgs<byte[]>> messageReceivedHandler) : base(pipeName)
 		{
 			_instanceLock = new object();
 			_stream = stream;
+			this.MessageReceived += messageReceivedHandler;
 			
 			// start an async read.
 			byte[] buffer = new byte[BUFFER_LENGTH];

@@ -82,8 +82,7 @@ namespace BRINENOR.Tools.OrmProfiler.Shared
 			server.EndWaitForConnection(result);
 			if(server.IsConnected)
 			{
-				var conn = new NamedPipeStreamConnection(server, PipeName);
-				conn.MessageReceived += Connection_MessageReceived;
+				var conn = new NamedPipeStreamConnection(server, PipeName, Connection_MessageReceived);
 				lock(_connectionsSemaphore)
 				{
 					_connections.Add(conn);
